@@ -1,5 +1,5 @@
-// The start: does the Unity player's part and no more. It builds each scene's objects (the scenes are not written as files),
-// starts on the menu, turns typed lines into taps, the Escape key and passing time, and prints what the screen shows.
+// The start, doing the Unity player's part: it builds each scene's objects, starts on the menu,
+// turns typed lines into taps, the Escape key and passing time, and prints what the screen shows.
 using System;
 using UnityEngine;
 
@@ -27,7 +27,7 @@ public static class Program {
 			camera.AddComponent<crte>().line = Prefab<pushlines>(new GameObject("line"));
 			camera.AddComponent<randomcreate>().car = Prefab<pushcars>(Box("car", 0, 0, 0, 1, 2));
 			Box("kart", 0, -1.503331f, 0, 1, 2).AddComponent<moving>();
-			Box("road", 0, 0, 5, 6, 20);
+			Box("road", 0, 0, 5, 12, 20);
 		};
 		Engine.scenes["gameover"] = () => {
 			gameover g = Screen("playagain", "menu", "facebook", "google", "twitter").AddComponent<gameover>();

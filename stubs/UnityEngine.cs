@@ -27,12 +27,12 @@ public struct Quaternion {
 	public static Quaternion Euler (float x, float y, float z) { return new Quaternion(); }
 }
 
+// Only the two colours that the scripts use, shown by name.
 public struct Color {
-	public float r, g, b, a;
-	public Color (float r, float g, float b, float a) { this.r = r; this.g = g; this.b = b; this.a = a; }
-	public static Color green { get { return new Color(0, 1, 0, 1); } }
-	public static Color red { get { return new Color(1, 0, 0, 1); } }
-	public override string ToString () { return string.Format("RGBA({0}, {1}, {2}, {3})", r, g, b, a); }
+	string name;
+	public static Color green { get { return new Color { name = "green" }; } }
+	public static Color red { get { return new Color { name = "red" }; } }
+	public override string ToString () { return name; }
 }
 
 public struct Ray { public Vector3 origin; }
@@ -47,8 +47,7 @@ public class Collision { }
 public enum KeyCode { Escape }
 
 public class Object {
-	string objectName;
-	public virtual string name { get { return objectName; } set { objectName = value; } }
+	public virtual string name { get; set; }
 
 	public static GameObject Instantiate (GameObject original, Vector3 position, Quaternion rotation) {
 		GameObject clone = new GameObject(original.name + "(Clone)");
@@ -158,9 +157,7 @@ public static class Application {
 public static class PlayerPrefs {
 	public static string file = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "PixelKart.prefs");
 	static Dictionary<string, int> Load () {
-		Dictionary<string, int> prefs = new Dictionary<string, int>();
-		if (File.Exists(file)) foreach (string line in File.ReadAllLines(file)) prefs[line.Split('=')[0]] = int.Parse(line.Split('=')[1]);
-		return prefs;
+		return File.Exists(file) ? File.ReadAllLines(file).Select(l => l.Split('=')).ToDictionary(p => p[0], p => int.Parse(p[1])) : new Dictionary<string, int>();
 	}
 	public static int GetInt (string key) {
 		int value;
@@ -186,11 +183,7 @@ public static class Time {
 
 // The player's loop, for the host: the scenes it can build by name, the loaded scene's objects, one frame at a time.
 public static class Engine {
-	public class Repeat {
-		public MonoBehaviour behaviour;
-		public string method;
-		public float at, rate;
-	}
+	public class Repeat { public MonoBehaviour behaviour; public string method; public float at, rate; }
 	public static Dictionary<string, Action> scenes = new Dictionary<string, Action>();
 	public static List<GameObject> objects = new List<GameObject>();
 	public static string scene, next;
@@ -199,7 +192,7 @@ public static class Engine {
 	internal static List<Repeat> invokes = new List<Repeat>();
 	internal static float time;
 	static float fixedTime;
-	static HashSet<Tuple<BoxCollider, BoxCollider>> touching = new HashSet<Tuple<BoxCollider, BoxCollider>>();
+	static HashSet<(BoxCollider, BoxCollider)> touching = new HashSet<(BoxCollider, BoxCollider)>();
 
 	public static void Start (string firstScene) {
 		quit = false;
@@ -214,7 +207,6 @@ public static class Engine {
 			next = null;
 			objects.Clear();
 			invokes.Clear();
-			touching.Clear();
 			scenes[scene]();
 		}
 		Time.deltaTime = seconds * Time.timeScale;
@@ -251,13 +243,12 @@ public static class Engine {
 
 	// Calls OnCollisionEnter on both objects of each pair of boxes that began to touch.
 	static void Collide () {
-		HashSet<Tuple<BoxCollider, BoxCollider>> now = new HashSet<Tuple<BoxCollider, BoxCollider>>();
+		HashSet<(BoxCollider, BoxCollider)> now = new HashSet<(BoxCollider, BoxCollider)>();
 		List<BoxCollider> all = Colliders();
 		for (int i = 0; i < all.Count; i++) for (int j = i + 1; j < all.Count; j++) {
 			if (!all[i].Touches(all[j].transform.position, all[j].size)) continue;
-			Tuple<BoxCollider, BoxCollider> pair = Tuple.Create(all[i], all[j]);
-			now.Add(pair);
-			if (touching.Contains(pair)) continue;
+			now.Add((all[i], all[j]));
+			if (touching.Contains((all[i], all[j]))) continue;
 			foreach (MonoBehaviour b in all[i].gameObject.components.Concat(all[j].gameObject.components).OfType<MonoBehaviour>()) Send(b, "OnCollisionEnter", new Collision());
 		}
 		touching = now;
