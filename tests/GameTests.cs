@@ -65,10 +65,8 @@ public class GameTests {
 
 	[Fact]
 	public void RaceCountsMovesTrafficSteersAndEndsInACrash () {
-		Play("tap play");
-		GameObject line = Find("line(Clone)");
-		Play("wait 3.5");
-		Assert.DoesNotContain(line, Engine.objects);
+		Play("tap play", "wait 3.5");
+		Assert.Equal(7, Engine.objects.Count(o => o.name == "line(Clone)"));
 		Assert.Matches("^Score: [6-8][0-9] meters$", Text("score"));
 		Assert.True(Time.timeScale > 1);
 		GameObject car = Find("car(Clone)");
