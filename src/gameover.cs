@@ -10,7 +10,7 @@ public class gameover : MonoBehaviour {
 	/// </summary>
 	public TextMesh Score;
 	public TextMesh HighScore;
-	public object i;
+	public int i;
 
 	public void Start () {
 	// A saved Music value of 1 means muted; any other value, including unset, plays.
@@ -69,7 +69,7 @@ public class gameover : MonoBehaviour {
 		// Random.Range with ints excludes the upper bound, so this draws 1 to 5 and the rate
 		// screen has a one in five chance. It never appears again once the rate key holds 1.
 		i = Random.Range(1,6);
-		if ((Equals(i, 2)) && (PlayerPrefs.GetInt("rate") != 1)){
+		if ((i == 2) && (PlayerPrefs.GetInt("rate") != 1)){
 		Application.LoadLevel("rate");
 		}
 		else

@@ -5,7 +5,7 @@ public class moving : MonoBehaviour {
 
 	private Ray ray;
 	private RaycastHit rayCastHit;
-	public object i;
+	public int i;
 	
 	public void Update () {
 		int a = -2;
@@ -46,7 +46,7 @@ public class moving : MonoBehaviour {
 	
     // Draws 1 or 2, so an interstitial shows about half the time.
     i = Random.Range(1,3);
-	if(Equals(i, 2)){
+	if(i == 2){
 	ChartboostAndroid.showInterstitial("main game");
 	}
 	
