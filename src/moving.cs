@@ -8,19 +8,19 @@ public class moving : MonoBehaviour {
 	public int i;
 	
 	public void Update () {
-		int a = -2;
+		int leftEdge = -2;
 		// The clamp runs before the move, so a frame's step can briefly pass the edge until the
 		// next frame.
-		if(this.transform.position.x < a){
+		if(this.transform.position.x < leftEdge){
 			Vector3 leftPosition = this.transform.position;
-			leftPosition.x = a;
+			leftPosition.x = leftEdge;
 			this.transform.position = leftPosition;
 		}
 		
-		int b = 2;
-		if(this.transform.position.x > b){
+		int rightEdge = 2;
+		if(this.transform.position.x > rightEdge){
 			Vector3 rightPosition = this.transform.position;
-			rightPosition.x = b;
+			rightPosition.x = rightEdge;
 			this.transform.position = rightPosition;
 		}
 				
